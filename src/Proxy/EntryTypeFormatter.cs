@@ -1,0 +1,43 @@
+using System;
+using MessagePack;
+using MessagePack.Formatters;
+
+namespace DalleFen.Proxy
+{
+    /// <summary>
+    /// Decodes an EntryType from a positional array of exactly 5 elements; encoding is refused.
+    /// </summary>
+    public class EntryTypeFormatter : IMessagePackFormatter<EntryType>
+    {
+        public void Serialize(ref MessagePackWriter writer, EntryType value, MessagePackSerializerOptions options)
+        {
+            throw new Exception("serialize of EntryType unsupported");
+        }
+
+        public EntryType Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
+        {
+            if (reader.TryReadNil())
+            {
+                return null;
+            }
+            // Counts one nesting level; it is undone after the five reads.
+            options.Security.DepthStep(ref reader);
+            // Any count other than 5 throws.
+            if (reader.ReadArrayHeader() != 5)
+            {
+                throw new Exception();
+            }
+            // The order Id, ACLVersion, Meaning, Schema, Value must match the sender's order.
+            int p1 = reader.ReadInt32();
+            int p2 = reader.ReadInt32();
+            string p3 = reader.ReadString();
+            string p4 = reader.ReadString();
+            string p5 = reader.ReadString();
+            reader.Depth--;
+            return new EntryType()
+            {
+                Id = p1, ACLVersion = p2, Meaning = p3, Schema = p4, Value = p5
+            };
+        }
+    }
+}

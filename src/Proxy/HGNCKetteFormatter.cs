@@ -1,0 +1,48 @@
+using System;
+using MessagePack;
+using MessagePack.Formatters;
+
+namespace DalleFen.Proxy
+{
+    /// <summary>
+    /// Decodes an HGNCKette from a positional array of exactly 8 elements; encoding is refused.
+    /// </summary>
+    public class HGNCKetteFormatter : IMessagePackFormatter<HGNCKette>
+    {
+        public void Serialize(ref MessagePackWriter writer, HGNCKette value, MessagePackSerializerOptions options)
+        {
+            throw new Exception("serialize of HGNCKette unsupported");
+        }
+
+        public HGNCKette Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
+        {
+            if (reader.TryReadNil())
+            {
+                return null;
+            }
+            // Counts one nesting level; it is undone after the last element.
+            options.Security.DepthStep(ref reader);
+            // A count other than 8 throws.
+            if (reader.ReadArrayHeader() != 8)
+            {
+                throw new Exception();
+            }
+            // The first three Int32 values are Id, ACLVersion and ACLLastUser in that order;
+            // swapping them would not be detected.
+            int p1 = reader.ReadInt32();
+            int p2 = reader.ReadInt32();
+            int p3 = reader.ReadInt32();
+            // ACLLastDate is an Int64 in DateTime.ToBinary form.
+            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
+            string p5 = reader.ReadString();
+            string p6 = reader.ReadString();
+            string p7 = reader.ReadString();
+            int p8 = reader.ReadInt32();
+            reader.Depth--;
+            return new HGNCKette()
+            {
+                Id = p1, ACLVersion = p2, ACLLastUser = p3, ACLLastDate = p4, GUID = p5, HGNCJson = p6, Meaning = p7, Performer = p8
+            };
+        }
+    }
+}
