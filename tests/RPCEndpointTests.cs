@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using DalleFen;
+using Xunit;
+
+namespace DalleFen.Tests;
+
+public class RPCEndpointTests
+{
+    [Fact]
+    public void AttachingTheSameInterfaceTwiceNeedsFullyQualifiedNames()
+    {
+        using (var flat = RPCEndpoint.Create(new MemoryStream(), typeof(IServer).Assembly))
+        {
+            flat.Attach<IServer>();
+            var e = Assert.Throws<Exception>(() => flat.Attach<IServer>());
+            Assert.StartsWith("cannot add method GetPatientsAsync for DalleFen.IServer", e.Message);
+        }
+
+        using var qualified = RPCEndpoint.Create(new MemoryStream(), typeof(IServer).Assembly);
+        qualified.FullyQualifyNames = true;
+        qualified.Attach<IServer>();
+        qualified.Attach<IServer>();
+    }
+}
