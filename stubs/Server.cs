@@ -27,12 +27,12 @@ public class Server : IServer
         Yield(Patients.Where(p => Matches(p, request.GoogleSuche, request.ClinicID, request.Vorname, request.Nachname, request.Geburtsdatum)), cancellationToken);
 
     public IAsyncEnumerable<AufnahmeResponse> GetAufnahmenAsync(AufnahmeRequest request, CancellationToken cancellationToken = default) =>
-        Yield(Aufnahmen.Where(a => (request.AufnahmeNr == null || request.AufnahmeNr == a.AufnahmeNr)
+        Yield(Aufnahmen.Where(a => Is(request.AufnahmeNr, a.AufnahmeNr)
             && Matches(a.Patient, request.GoogleSuche, request.ClinicID, request.Vorname, request.Nachname, request.Geburtsdatum)), cancellationToken);
 
     public IAsyncEnumerable<AuftragResponse> GetAuftraegeAsync(AuftragRequest request, CancellationToken cancellationToken = default) =>
-        Yield(Auftraege.Where(o => (request.AuftragNr == null || request.AuftragNr == o.AuftragNr)
-            && (request.AufnahmeNr == null || request.AufnahmeNr == o.AufnahmeNr)
+        Yield(Auftraege.Where(o => Is(request.AuftragNr, o.AuftragNr)
+            && Is(request.AufnahmeNr, o.AufnahmeNr)
             && Matches(o.Patient, request.GoogleSuche, request.ClinicID, request.Vorname, request.Nachname, request.Geburtsdatum)), cancellationToken);
 
     /// <summary>
@@ -43,10 +43,14 @@ public class Server : IServer
         (googleSuche == null || googleSuche.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).All(word =>
             new[] { patient.Vorname, patient.Nachname, patient.Geburtsname, patient.ClinicID }
                 .Any(field => field != null && field.Contains(word, StringComparison.OrdinalIgnoreCase))))
-        && (clinicID == null || clinicID == patient.ClinicID)
-        && (vorname == null || string.Equals(vorname, patient.Vorname, StringComparison.OrdinalIgnoreCase))
-        && (nachname == null || string.Equals(nachname, patient.Nachname, StringComparison.OrdinalIgnoreCase))
+        && Is(clinicID, patient.ClinicID)
+        && Is(vorname, patient.Vorname, StringComparison.OrdinalIgnoreCase)
+        && Is(nachname, patient.Nachname, StringComparison.OrdinalIgnoreCase)
         && (geburtsdatum == DateTime.MinValue || geburtsdatum.Date == patient.Geburtsdatum.Date);
+
+    /// <summary>True when the criterion is unset (null) or equals the value.</summary>
+    private static bool Is(string criterion, string value, StringComparison comparison = StringComparison.Ordinal) =>
+        criterion == null || string.Equals(criterion, value, comparison);
 
     private static async IAsyncEnumerable<T> Yield<T>(IEnumerable<T> records, [EnumeratorCancellation] CancellationToken cancellationToken)
     {
