@@ -101,10 +101,9 @@ namespace DalleFen
 
         private static void CheckUniqueMethods(Dictionary<string, MethodInfo> methodDict, Type type)
         {
-            // Overloads share one entry because names are the key, and inherited object methods
-            // like ToString are included, so a second type clashes on them unless
-            // FullyQualifyNames is set.
-            foreach (var group in type.GetMethods().GroupBy(m => m.Name))
+            // Overloads share one entry because names are the key; methods inherited from object
+            // like ToString are skipped, so class types clash only on their other methods.
+            foreach (var group in type.GetMethods().Where(m => m.DeclaringType != typeof(object)).GroupBy(m => m.Name))
             {
                 var name = group.Key;
                 if (methodDict.TryGetValue(name, out var d)) throw new Exception($"cannot add method {name} for {type.FullName} as it already exists for {d.DeclaringType!.FullName}");

@@ -22,4 +22,17 @@ public class RPCEndpointTests
         qualified.Attach<IServer>();
         qualified.Attach<IServer>();
     }
+
+    [Fact]
+    public void ClassTargetsClashOnlyOnTheirOwnMethodNames()
+    {
+        using var flat = RPCEndpoint.Create(new MemoryStream(), typeof(IServer).Assembly);
+        flat.AddLocalRpcTarget(new First());
+        flat.AddLocalRpcTarget(new Second());
+        var e = Assert.Throws<Exception>(() => flat.AddLocalRpcTarget(new First()));
+        Assert.StartsWith("cannot add method Ping for DalleFen.Tests.RPCEndpointTests+First", e.Message);
+    }
+
+    class First { public int Ping() => 1; }
+    class Second { public int Pong() => 2; }
 }
