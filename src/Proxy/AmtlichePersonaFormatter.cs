@@ -35,58 +35,58 @@ namespace DalleFen.Proxy
             }
             // Elements are read strictly by position, so this order has to match the sender's
             // order; moving or adding a read shifts every later field.
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            string p3 = reader.ReadString();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            string abrechnungsbereichNummer = reader.ReadString();
             // Dates travel as Int64 values in DateTime.ToBinary form, which also carries the
             // DateTimeKind.
-            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
-            string p5 = reader.ReadString();
-            int p6 = reader.ReadInt32();
-            string p7 = reader.ReadString();
-            int p8 = reader.ReadInt32();
-            int p9 = reader.ReadInt32();
-            DateTime p10 = DateTime.FromBinary(reader.ReadInt64());
-            int p11 = reader.ReadInt32();
-            int p12 = reader.ReadInt32();
-            bool p13 = reader.ReadBoolean();
-            string p14 = reader.ReadString();
-            DateTime p15 = DateTime.FromBinary(reader.ReadInt64());
-            string p16 = reader.ReadString();
-            int p17 = reader.ReadInt32();
-            string p18 = reader.ReadString();
-            string p19 = reader.ReadString();
-            string p20 = reader.ReadString();
-            string p21 = reader.ReadString();
-            int p22 = reader.ReadInt32();
-            string p23 = reader.ReadString();
-            string p24 = reader.ReadString();
-            string p25 = reader.ReadString();
-            string p26 = reader.ReadString();
-            string p27 = reader.ReadString();
-            DateTime p28 = DateTime.FromBinary(reader.ReadInt64());
-            int p29 = reader.ReadInt32();
-            string p30 = reader.ReadString();
-            string p31 = reader.ReadString();
-            int p32 = reader.ReadInt32();
-            string p33 = reader.ReadString();
-            string p34 = reader.ReadString();
-            int p35 = reader.ReadInt32();
-            DateTime p36 = DateTime.FromBinary(reader.ReadInt64());
-            DateTime p37 = DateTime.FromBinary(reader.ReadInt64());
-            string p38 = reader.ReadString();
-            string p39 = reader.ReadString();
-            string p40 = reader.ReadString();
-            string p41 = reader.ReadString();
-            string p42 = reader.ReadString();
-            string p43 = reader.ReadString();
-            string p44 = reader.ReadString();
+            DateTime aclFirstDate = DateTime.FromBinary(reader.ReadInt64());
+            string anschriftenzusatz = reader.ReadString();
+            int besonderePersonengruppeNummer = reader.ReadInt32();
+            string cdmVersion = reader.ReadString();
+            int dmpKennzeichnungNummer = reader.ReadInt32();
+            int gebuehrenordnungNummer = reader.ReadInt32();
+            DateTime geburtsdatum = DateTime.FromBinary(reader.ReadInt64());
+            int geburtsdatumFlags = reader.ReadInt32();
+            int geschlecht = reader.ReadInt32();
+            bool geschlechtVonKarte = reader.ReadBoolean();
+            string hausnummer = reader.ReadString();
+            DateTime karteEinlesetag = DateTime.FromBinary(reader.ReadInt64());
+            string kartentyp = reader.ReadString();
+            int kostentraeger = reader.ReadInt32();
+            string kostentraegername = reader.ReadString();
+            string krankenkassenummer = reader.ReadString();
+            string name = reader.ReadString();
+            string namenszusatz = reader.ReadString();
+            int patient = reader.ReadInt32();
+            string plz = reader.ReadString();
+            string postfach = reader.ReadString();
+            string postfachOrt = reader.ReadString();
+            string postfachPLZ = reader.ReadString();
+            string postfachWohnsitzLaendercode = reader.ReadString();
+            DateTime quartal = DateTime.FromBinary(reader.ReadInt64());
+            int rechtskreisNummer = reader.ReadInt32();
+            string strasse = reader.ReadString();
+            string titel = reader.ReadString();
+            int versichertenartNummer = reader.ReadInt32();
+            string versichertennummerEGK = reader.ReadString();
+            string versichertennummerKVK = reader.ReadString();
+            int versichertenstatusRSANummer = reader.ReadInt32();
+            DateTime versicherungsschutzBeginn = DateTime.FromBinary(reader.ReadInt64());
+            DateTime versicherungsschutzEnde = DateTime.FromBinary(reader.ReadInt64());
+            string vorname = reader.ReadString();
+            string vorsatzwort = reader.ReadString();
+            string wohnort = reader.ReadString();
+            string wohnsitzLaendercode = reader.ReadString();
+            string wop = reader.ReadString();
+            string xxxVersichertenstatus = reader.ReadString();
+            string zulassungsnummer = reader.ReadString();
             // Balances the DepthStep call. It is skipped when a read throws, but the reader is
             // then abandoned anyway.
             reader.Depth--;
             return new AmtlichePersona()
             {
-                Id = p1, ACLVersion = p2, AbrechnungsbereichNummer = p3, ACLFirstDate = p4, Anschriftenzusatz = p5, BesonderePersonengruppeNummer = p6, CdmVersion = p7, DmpKennzeichnungNummer = p8, GebuehrenordnungNummer = p9, Geburtsdatum = p10, GeburtsdatumFlags = p11, Geschlecht = p12, GeschlechtVonKarte = p13, Hausnummer = p14, KarteEinlesetag = p15, Kartentyp = p16, Kostentraeger = p17, Kostentraegername = p18, Krankenkassenummer = p19, Name = p20, Namenszusatz = p21, Patient = p22, PLZ = p23, Postfach = p24, PostfachOrt = p25, PostfachPLZ = p26, PostfachWohnsitzLaendercode = p27, Quartal = p28, RechtskreisNummer = p29, Strasse = p30, Titel = p31, VersichertenartNummer = p32, VersichertennummerEGK = p33, VersichertennummerKVK = p34, VersichertenstatusRSANummer = p35, VersicherungsschutzBeginn = p36, VersicherungsschutzEnde = p37, Vorname = p38, Vorsatzwort = p39, Wohnort = p40, WohnsitzLaendercode = p41, WOP = p42, XXXVersichertenstatus = p43, Zulassungsnummer = p44
+                Id = id, ACLVersion = aclVersion, AbrechnungsbereichNummer = abrechnungsbereichNummer, ACLFirstDate = aclFirstDate, Anschriftenzusatz = anschriftenzusatz, BesonderePersonengruppeNummer = besonderePersonengruppeNummer, CdmVersion = cdmVersion, DmpKennzeichnungNummer = dmpKennzeichnungNummer, GebuehrenordnungNummer = gebuehrenordnungNummer, Geburtsdatum = geburtsdatum, GeburtsdatumFlags = geburtsdatumFlags, Geschlecht = geschlecht, GeschlechtVonKarte = geschlechtVonKarte, Hausnummer = hausnummer, KarteEinlesetag = karteEinlesetag, Kartentyp = kartentyp, Kostentraeger = kostentraeger, Kostentraegername = kostentraegername, Krankenkassenummer = krankenkassenummer, Name = name, Namenszusatz = namenszusatz, Patient = patient, PLZ = plz, Postfach = postfach, PostfachOrt = postfachOrt, PostfachPLZ = postfachPLZ, PostfachWohnsitzLaendercode = postfachWohnsitzLaendercode, Quartal = quartal, RechtskreisNummer = rechtskreisNummer, Strasse = strasse, Titel = titel, VersichertenartNummer = versichertenartNummer, VersichertennummerEGK = versichertennummerEGK, VersichertennummerKVK = versichertennummerKVK, VersichertenstatusRSANummer = versichertenstatusRSANummer, VersicherungsschutzBeginn = versicherungsschutzBeginn, VersicherungsschutzEnde = versicherungsschutzEnde, Vorname = vorname, Vorsatzwort = vorsatzwort, Wohnort = wohnort, WohnsitzLaendercode = wohnsitzLaendercode, WOP = wop, XXXVersichertenstatus = xxxVersichertenstatus, Zulassungsnummer = zulassungsnummer
             };
         }
     }

@@ -29,24 +29,24 @@ namespace DalleFen.Proxy
                 throw new Exception();
             }
             // The read order is the wire order; every later field depends on the ones before it.
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            int p3 = reader.ReadInt32();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            int aclLastUser = reader.ReadInt32();
             // The three ACL dates and Date are Int64 values in DateTime.ToBinary form.
-            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
-            DateTime p5 = DateTime.FromBinary(reader.ReadInt64());
-            DateTime p6 = DateTime.FromBinary(reader.ReadInt64());
-            string p7 = reader.ReadString();
-            string p8 = reader.ReadString();
-            DateTime p9 = DateTime.FromBinary(reader.ReadInt64());
-            string p10 = reader.ReadString();
-            string p11 = reader.ReadString();
-            string p12 = reader.ReadString();
-            int p13 = reader.ReadInt32();
+            DateTime aclLastDate = DateTime.FromBinary(reader.ReadInt64());
+            DateTime aclFrom = DateTime.FromBinary(reader.ReadInt64());
+            DateTime aclUntil = DateTime.FromBinary(reader.ReadInt64());
+            string befundID = reader.ReadString();
+            string befundnummer = reader.ReadString();
+            DateTime date = DateTime.FromBinary(reader.ReadInt64());
+            string info = reader.ReadString();
+            string inhalt = reader.ReadString();
+            string sender = reader.ReadString();
+            int visit = reader.ReadInt32();
             reader.Depth--;
             return new Befund()
             {
-                Id = p1, ACLVersion = p2, ACLLastUser = p3, ACLLastDate = p4, ACLFrom = p5, ACLUntil = p6, BefundID = p7, Befundnummer = p8, Date = p9, Info = p10, Inhalt = p11, Sender = p12, Visit = p13
+                Id = id, ACLVersion = aclVersion, ACLLastUser = aclLastUser, ACLLastDate = aclLastDate, ACLFrom = aclFrom, ACLUntil = aclUntil, BefundID = befundID, Befundnummer = befundnummer, Date = date, Info = info, Inhalt = inhalt, Sender = sender, Visit = visit
             };
         }
     }

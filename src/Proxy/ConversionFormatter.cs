@@ -28,24 +28,24 @@ namespace DalleFen.Proxy
             {
                 throw new Exception();
             }
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            int p3 = reader.ReadInt32();
-            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            int aclLastUser = reader.ReadInt32();
+            DateTime aclLastDate = DateTime.FromBinary(reader.ReadInt64());
             // Amount is decoded with the native decimal formatter, so the sender must write it in
             // that same encoding rather than as a float or a string.
-            decimal p5 = MessagePack.Formatters.NativeDecimalFormatter.Instance.Deserialize(ref reader, options);
-            bool p6 = reader.ReadBoolean();
+            decimal amount = MessagePack.Formatters.NativeDecimalFormatter.Instance.Deserialize(ref reader, options);
+            bool billable = reader.ReadBoolean();
             // ImportDate is an Int64 in DateTime.ToBinary form.
-            DateTime p7 = DateTime.FromBinary(reader.ReadInt64());
-            int p8 = reader.ReadInt32();
-            int p9 = reader.ReadInt32();
-            int p10 = reader.ReadInt32();
-            string p11 = reader.ReadString();
+            DateTime importDate = DateTime.FromBinary(reader.ReadInt64());
+            int importUser = reader.ReadInt32();
+            int pointUnit = reader.ReadInt32();
+            int tarif = reader.ReadInt32();
+            string transactionCode = reader.ReadString();
             reader.Depth--;
             return new Conversion()
             {
-                Id = p1, ACLVersion = p2, ACLLastUser = p3, ACLLastDate = p4, Amount = p5, Billable = p6, ImportDate = p7, ImportUser = p8, PointUnit = p9, Tarif = p10, TransactionCode = p11
+                Id = id, ACLVersion = aclVersion, ACLLastUser = aclLastUser, ACLLastDate = aclLastDate, Amount = amount, Billable = billable, ImportDate = importDate, ImportUser = importUser, PointUnit = pointUnit, Tarif = tarif, TransactionCode = transactionCode
             };
         }
     }

@@ -28,15 +28,15 @@ namespace DalleFen.Proxy
                 throw new Exception();
             }
             // The order Id, ACLVersion, Meaning, Schema, Value must match the sender's order.
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            string p3 = reader.ReadString();
-            string p4 = reader.ReadString();
-            string p5 = reader.ReadString();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            string meaning = reader.ReadString();
+            string schema = reader.ReadString();
+            string value = reader.ReadString();
             reader.Depth--;
             return new EntryType()
             {
-                Id = p1, ACLVersion = p2, Meaning = p3, Schema = p4, Value = p5
+                Id = id, ACLVersion = aclVersion, Meaning = meaning, Schema = schema, Value = value
             };
         }
     }

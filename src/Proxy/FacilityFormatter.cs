@@ -30,42 +30,42 @@ namespace DalleFen.Proxy
             }
             // Booleans and strings are interleaved, so a single misplaced read makes ReadBoolean
             // or ReadString meet the wrong type and throw.
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            int p3 = reader.ReadInt32();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            int aclLastUser = reader.ReadInt32();
             // ACLLastDate is an Int64 in DateTime.ToBinary form.
-            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
-            string p5 = reader.ReadString();
-            string p6 = reader.ReadString();
-            string p7 = reader.ReadString();
-            bool p8 = reader.ReadBoolean();
-            bool p9 = reader.ReadBoolean();
-            bool p10 = reader.ReadBoolean();
-            string p11 = reader.ReadString();
-            bool p12 = reader.ReadBoolean();
-            bool p13 = reader.ReadBoolean();
-            bool p14 = reader.ReadBoolean();
-            bool p15 = reader.ReadBoolean();
-            string p16 = reader.ReadString();
-            string p17 = reader.ReadString();
-            bool p18 = reader.ReadBoolean();
-            bool p19 = reader.ReadBoolean();
+            DateTime aclLastDate = DateTime.FromBinary(reader.ReadInt64());
+            string bsnr = reader.ReadString();
+            string city = reader.ReadString();
+            string country = reader.ReadString();
+            bool eArztbrief7 = reader.ReadBoolean();
+            bool eAU6 = reader.ReadBoolean();
+            bool eHBA10 = reader.ReadBoolean();
+            string email = reader.ReadString();
+            bool eMP4 = reader.ReadBoolean();
+            bool ePAStufe3 = reader.ReadBoolean();
+            bool eRezept1 = reader.ReadBoolean();
+            bool eVDGA = reader.ReadBoolean();
+            string facilityName = reader.ReadString();
+            string fax = reader.ReadString();
+            bool kartenterminal8 = reader.ReadBoolean();
+            bool kim5 = reader.ReadBoolean();
             // Materialen and MaxDurationMinutes are two consecutive Int32 values; swapping them
             // would go unnoticed because the types match.
-            int p20 = reader.ReadInt32();
-            int p21 = reader.ReadInt32();
-            bool p22 = reader.ReadBoolean();
-            string p23 = reader.ReadString();
-            string p24 = reader.ReadString();
-            string p25 = reader.ReadString();
-            string p26 = reader.ReadString();
-            bool p27 = reader.ReadBoolean();
-            string p28 = reader.ReadString();
-            string p29 = reader.ReadString();
+            int materialen = reader.ReadInt32();
+            int maxDurationMinutes = reader.ReadInt32();
+            bool nfdm3 = reader.ReadBoolean();
+            string personName = reader.ReadString();
+            string postalCode = reader.ReadString();
+            string region = reader.ReadString();
+            string rvsaData = reader.ReadString();
+            bool smcb9 = reader.ReadBoolean();
+            string street = reader.ReadString();
+            string telephone = reader.ReadString();
             reader.Depth--;
             return new Facility()
             {
-                Id = p1, ACLVersion = p2, ACLLastUser = p3, ACLLastDate = p4, BSNR = p5, City = p6, Country = p7, eArztbrief7 = p8, eAU6 = p9, eHBA10 = p10, Email = p11, eMP4 = p12, ePAStufe3 = p13, eRezept1 = p14, eVDGA = p15, FacilityName = p16, Fax = p17, Kartenterminal8 = p18, KIM5 = p19, Materialen = p20, MaxDurationMinutes = p21, NFDM3 = p22, PersonName = p23, PostalCode = p24, Region = p25, RVSAData = p26, SMCB9 = p27, Street = p28, Telephone = p29
+                Id = id, ACLVersion = aclVersion, ACLLastUser = aclLastUser, ACLLastDate = aclLastDate, BSNR = bsnr, City = city, Country = country, eArztbrief7 = eArztbrief7, eAU6 = eAU6, eHBA10 = eHBA10, Email = email, eMP4 = eMP4, ePAStufe3 = ePAStufe3, eRezept1 = eRezept1, eVDGA = eVDGA, FacilityName = facilityName, Fax = fax, Kartenterminal8 = kartenterminal8, KIM5 = kim5, Materialen = materialen, MaxDurationMinutes = maxDurationMinutes, NFDM3 = nfdm3, PersonName = personName, PostalCode = postalCode, Region = region, RVSAData = rvsaData, SMCB9 = smcb9, Street = street, Telephone = telephone
             };
         }
     }

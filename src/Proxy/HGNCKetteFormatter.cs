@@ -29,19 +29,19 @@ namespace DalleFen.Proxy
             }
             // The first three Int32 values are Id, ACLVersion and ACLLastUser in that order;
             // swapping them would not be detected.
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            int p3 = reader.ReadInt32();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            int aclLastUser = reader.ReadInt32();
             // ACLLastDate is an Int64 in DateTime.ToBinary form.
-            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
-            string p5 = reader.ReadString();
-            string p6 = reader.ReadString();
-            string p7 = reader.ReadString();
-            int p8 = reader.ReadInt32();
+            DateTime aclLastDate = DateTime.FromBinary(reader.ReadInt64());
+            string guid = reader.ReadString();
+            string hgncJson = reader.ReadString();
+            string meaning = reader.ReadString();
+            int performer = reader.ReadInt32();
             reader.Depth--;
             return new HGNCKette()
             {
-                Id = p1, ACLVersion = p2, ACLLastUser = p3, ACLLastDate = p4, GUID = p5, HGNCJson = p6, Meaning = p7, Performer = p8
+                Id = id, ACLVersion = aclVersion, ACLLastUser = aclLastUser, ACLLastDate = aclLastDate, GUID = guid, HGNCJson = hgncJson, Meaning = meaning, Performer = performer
             };
         }
     }

@@ -27,28 +27,28 @@ namespace DalleFen.Proxy
             {
                 throw new Exception();
             }
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            int p3 = reader.ReadInt32();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            int aclLastUser = reader.ReadInt32();
             // ACLLastDate, BirthDate and Timestamp are all Int64 values in DateTime.ToBinary form.
-            DateTime p4 = DateTime.FromBinary(reader.ReadInt64());
-            string p5 = reader.ReadString();
-            DateTime p6 = DateTime.FromBinary(reader.ReadInt64());
-            string p7 = reader.ReadString();
-            int p8 = reader.ReadInt32();
+            DateTime aclLastDate = DateTime.FromBinary(reader.ReadInt64());
+            string addPatientID = reader.ReadString();
+            DateTime birthDate = DateTime.FromBinary(reader.ReadInt64());
+            string caseNr = reader.ReadString();
+            int hl7Status = reader.ReadInt32();
             // Four consecutive strings are MessageType, PatientID, PatientName and RemoteIP; their
             // order cannot be checked by type.
-            string p9 = reader.ReadString();
-            string p10 = reader.ReadString();
-            string p11 = reader.ReadString();
-            string p12 = reader.ReadString();
-            int p13 = reader.ReadInt32();
-            string p14 = reader.ReadString();
-            DateTime p15 = DateTime.FromBinary(reader.ReadInt64());
+            string messageType = reader.ReadString();
+            string patientID = reader.ReadString();
+            string patientName = reader.ReadString();
+            string remoteIP = reader.ReadString();
+            int remotePort = reader.ReadInt32();
+            string sender = reader.ReadString();
+            DateTime timestamp = DateTime.FromBinary(reader.ReadInt64());
             reader.Depth--;
             return new HL7Data()
             {
-                Id = p1, ACLVersion = p2, ACLLastUser = p3, ACLLastDate = p4, AddPatientID = p5, BirthDate = p6, CaseNr = p7, HL7Status = p8, MessageType = p9, PatientID = p10, PatientName = p11, RemoteIP = p12, RemotePort = p13, Sender = p14, Timestamp = p15
+                Id = id, ACLVersion = aclVersion, ACLLastUser = aclLastUser, ACLLastDate = aclLastDate, AddPatientID = addPatientID, BirthDate = birthDate, CaseNr = caseNr, HL7Status = hl7Status, MessageType = messageType, PatientID = patientID, PatientName = patientName, RemoteIP = remoteIP, RemotePort = remotePort, Sender = sender, Timestamp = timestamp
             };
         }
     }

@@ -27,17 +27,17 @@ namespace DalleFen.Proxy
             {
                 throw new Exception();
             }
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            string p3 = reader.ReadString();
-            string p4 = reader.ReadString();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            string meaning = reader.ReadString();
+            string schema = reader.ReadString();
             // TimeToLive sits between Schema and Value on the wire.
-            int p5 = reader.ReadInt32();
-            string p6 = reader.ReadString();
+            int timeToLive = reader.ReadInt32();
+            string value = reader.ReadString();
             reader.Depth--;
             return new HL7Status()
             {
-                Id = p1, ACLVersion = p2, Meaning = p3, Schema = p4, TimeToLive = p5, Value = p6
+                Id = id, ACLVersion = aclVersion, Meaning = meaning, Schema = schema, TimeToLive = timeToLive, Value = value
             };
         }
     }

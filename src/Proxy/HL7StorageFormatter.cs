@@ -29,14 +29,14 @@ namespace DalleFen.Proxy
             }
             // Id, ACLVersion and the HL7Data reference are three Int32 values in a row, in that
             // order.
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            int p3 = reader.ReadInt32();
-            string p4 = reader.ReadString();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            int hl7Data = reader.ReadInt32();
+            string messagePart = reader.ReadString();
             reader.Depth--;
             return new HL7Storage()
             {
-                Id = p1, ACLVersion = p2, HL7Data = p3, MessagePart = p4
+                Id = id, ACLVersion = aclVersion, HL7Data = hl7Data, MessagePart = messagePart
             };
         }
     }

@@ -27,23 +27,23 @@ namespace DalleFen.Proxy
             {
                 throw new Exception();
             }
-            int p1 = reader.ReadInt32();
-            int p2 = reader.ReadInt32();
-            string p3 = reader.ReadString();
-            int p4 = reader.ReadInt32();
+            int id = reader.ReadInt32();
+            int aclVersion = reader.ReadInt32();
+            string code = reader.ReadString();
+            int diagnoseartInteger = reader.ReadInt32();
             // Four consecutive strings follow DiagnoseartInteger; their order cannot be checked by
             // type.
-            string p5 = reader.ReadString();
-            string p6 = reader.ReadString();
-            string p7 = reader.ReadString();
-            string p8 = reader.ReadString();
+            string diagnoseerlaeuterung = reader.ReadString();
+            string diagnosenausnahmetatbestand = reader.ReadString();
+            string diagnosesicherheit = reader.ReadString();
+            string seitenlokalisation = reader.ReadString();
             // Timestamp is an Int64 in DateTime.ToBinary form.
-            DateTime p9 = DateTime.FromBinary(reader.ReadInt64());
-            int p10 = reader.ReadInt32();
+            DateTime timestamp = DateTime.FromBinary(reader.ReadInt64());
+            int visit = reader.ReadInt32();
             reader.Depth--;
             return new IcdDiagnose()
             {
-                Id = p1, ACLVersion = p2, Code = p3, DiagnoseartInteger = p4, Diagnoseerlaeuterung = p5, Diagnosenausnahmetatbestand = p6, Diagnosesicherheit = p7, Seitenlokalisation = p8, Timestamp = p9, Visit = p10
+                Id = id, ACLVersion = aclVersion, Code = code, DiagnoseartInteger = diagnoseartInteger, Diagnoseerlaeuterung = diagnoseerlaeuterung, Diagnosenausnahmetatbestand = diagnosenausnahmetatbestand, Diagnosesicherheit = diagnosesicherheit, Seitenlokalisation = seitenlokalisation, Timestamp = timestamp, Visit = visit
             };
         }
     }
