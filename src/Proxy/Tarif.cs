@@ -44,11 +44,11 @@ namespace DalleFen.Proxy
                 throw new Exception();
 
             var id = reader.ReadInt32();
-            var aCLVersion = reader.ReadInt32();
-            var aCLLastUser = reader.ReadInt32();
+            var aclVersion = reader.ReadInt32();
+            var aclLastUser = reader.ReadInt32();
             // Dates travel as the Int64 from DateTime.ToBinary, which keeps the Kind. Zero decodes
             // to DateTime.MinValue, so a missing date is not null.
-            var aCLLastDate = DateTime.FromBinary(reader.ReadInt64());
+            var aclLastDate = DateTime.FromBinary(reader.ReadInt64());
             var currency = reader.ReadString();
             // The local is named start because From is the target field name.
             var start = DateTime.FromBinary(reader.ReadInt64());
@@ -62,9 +62,9 @@ namespace DalleFen.Proxy
             return new Tarif()
             {
                 Id = id,
-                ACLVersion = aCLVersion,
-                ACLLastUser = aCLLastUser,
-                ACLLastDate = aCLLastDate,
+                ACLVersion = aclVersion,
+                ACLLastUser = aclLastUser,
+                ACLLastDate = aclLastDate,
                 Currency = currency,
                 From = start,
                 Meaning = meaning,

@@ -40,7 +40,7 @@ namespace DalleFen.Proxy
                 throw new Exception();
 
             var id = reader.ReadInt32();
-            var aCLVersion = reader.ReadInt32();
+            var aclVersion = reader.ReadInt32();
             var meaning = reader.ReadString();
             var schema = reader.ReadString();
             var value = reader.ReadString();
@@ -50,7 +50,7 @@ namespace DalleFen.Proxy
             return new TarifCatalog
             {
                 Id = id,
-                ACLVersion = aCLVersion,
+                ACLVersion = aclVersion,
                 Meaning = meaning,
                 Schema = schema,
                 Value = value,

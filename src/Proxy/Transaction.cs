@@ -112,9 +112,9 @@ namespace DalleFen.Proxy
                 throw new Exception();
 
             var id = reader.ReadInt32();
-            var aCLVersion = reader.ReadInt32();
-            var aCLLastUser = reader.ReadInt32();
-            var aCLLastDate = DateTime.FromBinary(reader.ReadInt64());
+            var aclVersion = reader.ReadInt32();
+            var aclLastUser = reader.ReadInt32();
+            var aclLastDate = DateTime.FromBinary(reader.ReadInt64());
             var artDerUntersuchung = reader.ReadString();
             var artikelModellnummer = reader.ReadString();
             var asvTeamnumber = reader.ReadString();
@@ -124,7 +124,7 @@ namespace DalleFen.Proxy
             // Booleans must be MessagePack true or false. An integer 0 or 1 in this slot makes
             // ReadBoolean throw.
             var billable = reader.ReadBoolean();
-            var bSNR = reader.ReadString();
+            var bsnr = reader.ReadString();
             var customInvoiceTransaction = reader.ReadBoolean();
             var diagnosisCode = reader.ReadString();
             var discountable = reader.ReadBoolean();
@@ -135,19 +135,19 @@ namespace DalleFen.Proxy
             var entlassungsdatum = DateTime.FromBinary(reader.ReadInt64());
             var erbringungsort = reader.ReadString();
             var gesamtSchnittNahtZeit = reader.ReadInt32();
-            var gNRAlsBegruendung = reader.ReadString();
-            var gUID = reader.ReadString();
-            var hGNCJson = reader.ReadString();
+            var gnrAlsBegruendung = reader.ReadString();
+            var guid = reader.ReadString();
+            var hgncJson = reader.ReadString();
             var insurancePlanID = reader.ReadString();
             var invoice = reader.ReadInt32();
             var invoiceTransactionCode = reader.ReadString();
             var invoiceTransactionText = reader.ReadString();
             var isAdditionalCharge = reader.ReadBoolean();
-            var iSPFallEingangsdatum = DateTime.FromBinary(reader.ReadInt64());
-            var iSPFallMaterialBeschreibung = reader.ReadString();
-            var iSPFallNr = reader.ReadString();
-            var iSPMandantLANR = reader.ReadString();
-            var iSPMandantMeaning = reader.ReadString();
+            var ispFallEingangsdatum = DateTime.FromBinary(reader.ReadInt64());
+            var ispFallMaterialBeschreibung = reader.ReadString();
+            var ispFallNr = reader.ReadString();
+            var ispMandantLANR = reader.ReadString();
+            var ispMandantMeaning = reader.ReadString();
             var jahrDerLetztenKrebsfrueherkennungsuntersuchung = reader.ReadInt32();
             var komplikation = reader.ReadString();
             var masseinheitKontrastArzneimittel = reader.ReadInt32();
@@ -155,12 +155,12 @@ namespace DalleFen.Proxy
             var mengenangabeKontrastArzneimittelVorhanden = reader.ReadBoolean();
             var nameDesArztes = reader.ReadString();
             var nameHerstellerLieferant = reader.ReadString();
-            var oMIM_G_Code = reader.ReadString();
-            var oMIM_G_Text = reader.ReadString();
-            var oMIM_P_Code = reader.ReadString();
-            var oMIM_P_Text = reader.ReadString();
-            var oPDatum = DateTime.FromBinary(reader.ReadInt64());
-            var oPSchluessel = reader.ReadString();
+            var omim_G_Code = reader.ReadString();
+            var omim_G_Text = reader.ReadString();
+            var omim_P_Code = reader.ReadString();
+            var omim_P_Text = reader.ReadString();
+            var opDatum = DateTime.FromBinary(reader.ReadInt64());
+            var opSchluessel = reader.ReadString();
             var organ = reader.ReadString();
             var patientennummer = reader.ReadString();
             var performedByCode = reader.ReadString();
@@ -198,9 +198,9 @@ namespace DalleFen.Proxy
             return new Transaction
             {
                 Id = id,
-                ACLVersion = aCLVersion,
-                ACLLastUser = aCLLastUser,
-                ACLLastDate = aCLLastDate,
+                ACLVersion = aclVersion,
+                ACLLastUser = aclLastUser,
+                ACLLastDate = aclLastDate,
                 ArtDerUntersuchung = artDerUntersuchung,
                 ArtikelModellnummer = artikelModellnummer,
                 AsvTeamnumber = asvTeamnumber,
@@ -208,7 +208,7 @@ namespace DalleFen.Proxy
                 BesuchsortBeiHausbesuchen = besuchsortBeiHausbesuchen,
                 BetriebswirtschaftlicherPreis = betriebswirtschaftlicherPreis,
                 Billable = billable,
-                BSNR = bSNR,
+                BSNR = bsnr,
                 CustomInvoiceTransaction = customInvoiceTransaction,
                 DiagnosisCode = diagnosisCode,
                 Discountable = discountable,
@@ -219,19 +219,19 @@ namespace DalleFen.Proxy
                 Entlassungsdatum = entlassungsdatum,
                 Erbringungsort = erbringungsort,
                 GesamtSchnittNahtZeit = gesamtSchnittNahtZeit,
-                GNRAlsBegruendung = gNRAlsBegruendung,
-                GUID = gUID,
-                HGNCJson = hGNCJson,
+                GNRAlsBegruendung = gnrAlsBegruendung,
+                GUID = guid,
+                HGNCJson = hgncJson,
                 InsurancePlanID = insurancePlanID,
                 Invoice = invoice,
                 InvoiceTransactionCode = invoiceTransactionCode,
                 InvoiceTransactionText = invoiceTransactionText,
                 IsAdditionalCharge = isAdditionalCharge,
-                ISPFallEingangsdatum = iSPFallEingangsdatum,
-                ISPFallMaterialBeschreibung = iSPFallMaterialBeschreibung,
-                ISPFallNr = iSPFallNr,
-                ISPMandantLANR = iSPMandantLANR,
-                ISPMandantMeaning = iSPMandantMeaning,
+                ISPFallEingangsdatum = ispFallEingangsdatum,
+                ISPFallMaterialBeschreibung = ispFallMaterialBeschreibung,
+                ISPFallNr = ispFallNr,
+                ISPMandantLANR = ispMandantLANR,
+                ISPMandantMeaning = ispMandantMeaning,
                 JahrDerLetztenKrebsfrueherkennungsuntersuchung = jahrDerLetztenKrebsfrueherkennungsuntersuchung,
                 Komplikation = komplikation,
                 MasseinheitKontrastArzneimittel = masseinheitKontrastArzneimittel,
@@ -239,12 +239,12 @@ namespace DalleFen.Proxy
                 MengenangabeKontrastArzneimittelVorhanden = mengenangabeKontrastArzneimittelVorhanden,
                 NameDesArztes = nameDesArztes,
                 NameHerstellerLieferant = nameHerstellerLieferant,
-                OMIM_G_Code = oMIM_G_Code,
-                OMIM_G_Text = oMIM_G_Text,
-                OMIM_P_Code = oMIM_P_Code,
-                OMIM_P_Text = oMIM_P_Text,
-                OPDatum = oPDatum,
-                OPSchluessel = oPSchluessel,
+                OMIM_G_Code = omim_G_Code,
+                OMIM_G_Text = omim_G_Text,
+                OMIM_P_Code = omim_P_Code,
+                OMIM_P_Text = omim_P_Text,
+                OPDatum = opDatum,
+                OPSchluessel = opSchluessel,
                 Organ = organ,
                 Patientennummer = patientennummer,
                 PerformedByCode = performedByCode,

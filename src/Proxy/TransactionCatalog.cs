@@ -63,23 +63,23 @@ namespace DalleFen.Proxy
                 throw new Exception();
 
             var id = reader.ReadInt32();
-            var aCLVersion = reader.ReadInt32();
-            var aCLLastUser = reader.ReadInt32();
-            var aCLLastDate = DateTime.FromBinary(reader.ReadInt64());
+            var aclVersion = reader.ReadInt32();
+            var aclLastUser = reader.ReadInt32();
+            var aclLastDate = DateTime.FromBinary(reader.ReadInt64());
             var billable = reader.ReadBoolean();
             var discountable = reader.ReadBoolean();
             var durationMinutes = reader.ReadInt32();
-            var eBMs = reader.ReadString();
+            var ebms = reader.ReadString();
             var goAEs = reader.ReadString();
-            var hGNCJson = reader.ReadString();
+            var hgncJson = reader.ReadString();
             var importDate = DateTime.FromBinary(reader.ReadInt64());
             var importUser = reader.ReadInt32();
             var isAdditionalCharge = reader.ReadBoolean();
             var meaning = reader.ReadString();
-            var oMIM_G_Code = reader.ReadString();
-            var oMIM_G_Text = reader.ReadString();
-            var oMIM_P_Code = reader.ReadString();
-            var oMIM_P_Text = reader.ReadString();
+            var omim_G_Code = reader.ReadString();
+            var omim_G_Text = reader.ReadString();
+            var omim_P_Code = reader.ReadString();
+            var omim_P_Text = reader.ReadString();
             var performer = reader.ReadInt32();
             var points = reader.ReadInt32();
             var schema = reader.ReadString();
@@ -92,23 +92,23 @@ namespace DalleFen.Proxy
             return new TransactionCatalog
             {
                 Id = id,
-                ACLVersion = aCLVersion,
-                ACLLastUser = aCLLastUser,
-                ACLLastDate = aCLLastDate,
+                ACLVersion = aclVersion,
+                ACLLastUser = aclLastUser,
+                ACLLastDate = aclLastDate,
                 Billable = billable,
                 Discountable = discountable,
                 DurationMinutes = durationMinutes,
-                EBMs = eBMs,
+                EBMs = ebms,
                 GoAEs = goAEs,
-                HGNCJson = hGNCJson,
+                HGNCJson = hgncJson,
                 ImportDate = importDate,
                 ImportUser = importUser,
                 IsAdditionalCharge = isAdditionalCharge,
                 Meaning = meaning,
-                OMIM_G_Code = oMIM_G_Code,
-                OMIM_G_Text = oMIM_G_Text,
-                OMIM_P_Code = oMIM_P_Code,
-                OMIM_P_Text = oMIM_P_Text,
+                OMIM_G_Code = omim_G_Code,
+                OMIM_G_Text = omim_G_Text,
+                OMIM_P_Code = omim_P_Code,
+                OMIM_P_Text = omim_P_Text,
                 Performer = performer,
                 Points = points,
                 Schema = schema,

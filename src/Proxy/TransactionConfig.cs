@@ -62,9 +62,9 @@ namespace DalleFen.Proxy
                 throw new Exception();
 
             var id = reader.ReadInt32();
-            var aCLVersion = reader.ReadInt32();
-            var aCLLastUser = reader.ReadInt32();
-            var aCLLastDate = DateTime.FromBinary(reader.ReadInt64());
+            var aclVersion = reader.ReadInt32();
+            var aclLastUser = reader.ReadInt32();
+            var aclLastDate = DateTime.FromBinary(reader.ReadInt64());
             var additionalCharges = reader.ReadString();
             var debtCollectionTemplate = reader.ReadString();
             var importDate = DateTime.FromBinary(reader.ReadInt64());
@@ -94,9 +94,9 @@ namespace DalleFen.Proxy
             return new TransactionConfig
             {
                 Id = id,
-                ACLVersion = aCLVersion,
-                ACLLastUser = aCLLastUser,
-                ACLLastDate = aCLLastDate,
+                ACLVersion = aclVersion,
+                ACLLastUser = aclLastUser,
+                ACLLastDate = aclLastDate,
                 AdditionalCharges = additionalCharges,
                 DebtCollectionTemplate = debtCollectionTemplate,
                 ImportDate = importDate,

@@ -121,15 +121,15 @@ namespace DalleFen.Proxy
                 throw new Exception();
 
             var id = reader.ReadInt32();
-            var aCLVersion = reader.ReadInt32();
-            var aCLLastUser = reader.ReadInt32();
-            var aCLLastDate = DateTime.FromBinary(reader.ReadInt64());
+            var aclVersion = reader.ReadInt32();
+            var aclLastUser = reader.ReadInt32();
+            var aclLastDate = DateTime.FromBinary(reader.ReadInt64());
             var abrechnungsgebietNummer = reader.ReadString();
             var accessionNumber = reader.ReadString();
             // ACLFrom and ACLUntil are read right after AccessionNumber, not with the other ACL
             // fields at the start. The order follows the wire, not the class.
-            var aCLFrom = DateTime.FromBinary(reader.ReadInt64());
-            var aCLUntil = DateTime.FromBinary(reader.ReadInt64());
+            var aclFrom = DateTime.FromBinary(reader.ReadInt64());
+            var aclUntil = DateTime.FromBinary(reader.ReadInt64());
             var admitDateTime = DateTime.FromBinary(reader.ReadInt64());
             var alternateVisitID = reader.ReadString();
             var amtlichePersona = reader.ReadInt32();
@@ -138,9 +138,9 @@ namespace DalleFen.Proxy
             var auftragDiagnoseVerdacht = reader.ReadString();
             var ausnahmeindikation = reader.ReadString();
             var ausstellungsdatum = DateTime.FromBinary(reader.ReadInt64());
-            var bBAuftragsNummer = reader.ReadString();
-            var bBEinverstaendnisVon = DateTime.FromBinary(reader.ReadInt64());
-            var bBPseudoNummer = reader.ReadString();
+            var bbAuftragsNummer = reader.ReadString();
+            var bbEinverstaendnisVon = DateTime.FromBinary(reader.ReadInt64());
+            var bbPseudoNummer = reader.ReadString();
             var befundMedikation = reader.ReadString();
             var behandlungstagbeiIVDLeistungen = DateTime.FromBinary(reader.ReadInt64());
             var contractEffectiveDate = DateTime.FromBinary(reader.ReadInt64());
@@ -154,7 +154,7 @@ namespace DalleFen.Proxy
             var erstveranlasserBSNR = reader.ReadString();
             var erstveranlasserLANR = reader.ReadString();
             var erstveranlasserPseudoLANRASV = reader.ReadString();
-            var gUID = reader.ReadString();
+            var guid = reader.ReadString();
             var insuranceCompanyAddress = reader.ReadString();
             var insuranceCompanyID = reader.ReadString();
             var insuranceCompanyName = reader.ReadString();
@@ -166,10 +166,10 @@ namespace DalleFen.Proxy
             var insuredsIDNumber = reader.ReadString();
             var insuredsRelationshipToPatient = reader.ReadString();
             var insuredsStatus = reader.ReadString();
-            var iSPKarteGueltigBis = DateTime.FromBinary(reader.ReadInt64());
+            var ispKarteGueltigBis = DateTime.FromBinary(reader.ReadInt64());
             var ist116b = reader.ReadBoolean();
             var istUeberweiserAndere = reader.ReadBoolean();
-            var kBVMuster = reader.ReadInt32();
+            var kbvMuster = reader.ReadInt32();
             var kurativNummer = reader.ReadString();
             var nameOfInsuredGivenname = reader.ReadString();
             var nameOfInsuredMiddlename = reader.ReadString();
@@ -194,12 +194,12 @@ namespace DalleFen.Proxy
             var scheinuntergruppeNummer = reader.ReadString();
             var servicingFacilityMeaning = reader.ReadString();
             var servicingFacilityValue = reader.ReadString();
-            var sKTBemerkung = reader.ReadString();
+            var sktBemerkung = reader.ReadString();
             // SKTGueltigBis comes before SKTGueltigVon on the wire, the reverse of the natural
             // from-until order. The same holds for StationaereBehandlungBis and Von further down.
-            var sKTGueltigBis = DateTime.FromBinary(reader.ReadInt64());
-            var sKTGueltigVon = DateTime.FromBinary(reader.ReadInt64());
-            var sKTZusatzangaben = reader.ReadString();
+            var sktGueltigBis = DateTime.FromBinary(reader.ReadInt64());
+            var sktGueltigVon = DateTime.FromBinary(reader.ReadInt64());
+            var sktZusatzangaben = reader.ReadString();
             var stationaereBehandlungBis = DateTime.FromBinary(reader.ReadInt64());
             var stationaereBehandlungVon = DateTime.FromBinary(reader.ReadInt64());
             var ueberweiserAndere = reader.ReadString();
@@ -216,13 +216,13 @@ namespace DalleFen.Proxy
             return new Visit
             {
                 Id = id,
-                ACLVersion = aCLVersion,
-                ACLLastUser = aCLLastUser,
-                ACLLastDate = aCLLastDate,
+                ACLVersion = aclVersion,
+                ACLLastUser = aclLastUser,
+                ACLLastDate = aclLastDate,
                 AbrechnungsgebietNummer = abrechnungsgebietNummer,
                 AccessionNumber = accessionNumber,
-                ACLFrom = aCLFrom,
-                ACLUntil = aCLUntil,
+                ACLFrom = aclFrom,
+                ACLUntil = aclUntil,
                 AdmitDateTime = admitDateTime,
                 AlternateVisitID = alternateVisitID,
                 AmtlichePersona = amtlichePersona,
@@ -231,9 +231,9 @@ namespace DalleFen.Proxy
                 AuftragDiagnoseVerdacht = auftragDiagnoseVerdacht,
                 Ausnahmeindikation = ausnahmeindikation,
                 Ausstellungsdatum = ausstellungsdatum,
-                BBAuftragsNummer = bBAuftragsNummer,
-                BBEinverstaendnisVon = bBEinverstaendnisVon,
-                BBPseudoNummer = bBPseudoNummer,
+                BBAuftragsNummer = bbAuftragsNummer,
+                BBEinverstaendnisVon = bbEinverstaendnisVon,
+                BBPseudoNummer = bbPseudoNummer,
                 BefundMedikation = befundMedikation,
                 BehandlungstagbeiIVDLeistungen = behandlungstagbeiIVDLeistungen,
                 ContractEffectiveDate = contractEffectiveDate,
@@ -245,7 +245,7 @@ namespace DalleFen.Proxy
                 ErstveranlasserBSNR = erstveranlasserBSNR,
                 ErstveranlasserLANR = erstveranlasserLANR,
                 ErstveranlasserPseudoLANRASV = erstveranlasserPseudoLANRASV,
-                GUID = gUID,
+                GUID = guid,
                 InsuranceCompanyAddress = insuranceCompanyAddress,
                 InsuranceCompanyID = insuranceCompanyID,
                 InsuranceCompanyName = insuranceCompanyName,
@@ -257,10 +257,10 @@ namespace DalleFen.Proxy
                 InsuredsIDNumber = insuredsIDNumber,
                 InsuredsRelationshipToPatient = insuredsRelationshipToPatient,
                 InsuredsStatus = insuredsStatus,
-                ISPKarteGueltigBis = iSPKarteGueltigBis,
+                ISPKarteGueltigBis = ispKarteGueltigBis,
                 Ist116b = ist116b,
                 IstUeberweiserAndere = istUeberweiserAndere,
-                KBVMuster = kBVMuster,
+                KBVMuster = kbvMuster,
                 KurativNummer = kurativNummer,
                 NameOfInsuredGivenname = nameOfInsuredGivenname,
                 NameOfInsuredMiddlename = nameOfInsuredMiddlename,
@@ -283,10 +283,10 @@ namespace DalleFen.Proxy
                 ScheinuntergruppeNummer = scheinuntergruppeNummer,
                 ServicingFacilityMeaning = servicingFacilityMeaning,
                 ServicingFacilityValue = servicingFacilityValue,
-                SKTBemerkung = sKTBemerkung,
-                SKTGueltigBis = sKTGueltigBis,
-                SKTGueltigVon = sKTGueltigVon,
-                SKTZusatzangaben = sKTZusatzangaben,
+                SKTBemerkung = sktBemerkung,
+                SKTGueltigBis = sktGueltigBis,
+                SKTGueltigVon = sktGueltigVon,
+                SKTZusatzangaben = sktZusatzangaben,
                 StationaereBehandlungBis = stationaereBehandlungBis,
                 StationaereBehandlungVon = stationaereBehandlungVon,
                 UeberweiserAndere = ueberweiserAndere,

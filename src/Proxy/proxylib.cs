@@ -41,12 +41,12 @@ namespace DalleFen.Proxy
 			// The read order below is the wire order and must match the sender exactly; swapping
 			// two reads of the same type decodes silently into the wrong members.
 			var id = reader.ReadInt32();
-			var aCLVersion = reader.ReadInt32();
-			var aCLLastUser = reader.ReadInt32();
+			var aclVersion = reader.ReadInt32();
+			var aclLastUser = reader.ReadInt32();
 			// FromBinary expects the 64-bit form from DateTime.ToBinary, which stores ticks
 			// together with the DateTimeKind; a zero reads back as DateTime.MinValue with kind
 			// Unspecified, and a value marked Local is adjusted to this machine's time zone.
-			var aCLLastDate = DateTime.FromBinary(reader.ReadInt64());
+			var aclLastDate = DateTime.FromBinary(reader.ReadInt64());
 			var date = DateTime.FromBinary(reader.ReadInt64());
 			var from = DateTime.FromBinary(reader.ReadInt64());
 			// ReadString returns null when the element is nil, so string members can be null even
@@ -62,9 +62,9 @@ namespace DalleFen.Proxy
 			return new InvoiceRun()
 			{
 				Id = id,
-				ACLVersion = aCLVersion,
-				ACLLastUser = aCLLastUser,
-				ACLLastDate = aCLLastDate,
+				ACLVersion = aclVersion,
+				ACLLastUser = aclLastUser,
+				ACLLastDate = aclLastDate,
 				Date = date,
 				From = from,
 				OneClickGuid = oneClickGuid,
