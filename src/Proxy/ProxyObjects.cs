@@ -514,8 +514,8 @@ namespace DalleFen.Proxy
 
 	}
 	/// <summary>
-	/// No formatter for this type is shown alongside it; its 44 members still follow the
-	/// declaration-order convention used by the other contracts.
+	/// Decoded by AmtlichePersonaFormatter from a 44-element array whose order is the declaration
+	/// order of its members.
 	/// </summary>
 	public class AmtlichePersona
 	{
